@@ -1,0 +1,1 @@
+using System;using GoogleMobileAds.Api;namespace GoogleMobileAds.Api{public class CustomNativeEventArgs:EventArgs{public CustomNativeTemplateAd nativeAd{get;set;}}public class AdFailedToLoadEventArgs:EventArgs{public string Message{get;set;}}}
