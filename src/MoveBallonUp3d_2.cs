@@ -100,7 +100,11 @@ public class MoveBallonUp3d_2 : MonoBehaviour
 
 	void Update()
 	{
-		if (GlobalScript.GameStop) return;
+		if (GlobalScript.GameStop)
+		{
+			GetComponent<Rigidbody>().velocity = Vector3.zero;
+			return;
+		}
 		Vector3 pos = Balloon.transform.position;
 		if (rnd > 0)
 		{

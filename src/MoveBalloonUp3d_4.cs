@@ -122,8 +122,10 @@ public class MoveBalloonUp3d_4 : MonoBehaviour
 	
 	void Update () 
 	{
-		if(GlobalScript.GameStop)
+		if(GlobalScript.GameStop){
+			GetComponent<Rigidbody>().velocity = Vector3.zero;
 			return;
+		}
 		
 		// The position is sampled once per frame, before any of the moves below.
 		Vector3 pos = Balloon.transform.position;

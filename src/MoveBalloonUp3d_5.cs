@@ -113,8 +113,10 @@ public class MoveBalloonUp3d_5 : MonoBehaviour
 	
 	void Update () 
 	{
-		if(GlobalScript.GameStop)
+		if(GlobalScript.GameStop){
+			GetComponent<Rigidbody>().velocity = Vector3.zero;
 			return;
+		}
 		
 		Vector3 pos = Balloon.transform.position;
 		
