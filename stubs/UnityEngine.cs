@@ -214,19 +214,17 @@ namespace UnityEngine
 		// The screen point is the same x and y in the world; the ray looks along z.
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			return new Ray(new Vector3(position.x, position.y, transform.position.z), new Vector3(0, 0, 1));
+			return new Ray(new Vector3(position.x, position.y, transform.position.z));
 		}
 	}
 
 	public struct Ray
 	{
 		public Vector3 origin;
-		public Vector3 direction;
 
-		public Ray(Vector3 origin, Vector3 direction)
+		public Ray(Vector3 origin)
 		{
 			this.origin = origin;
-			this.direction = direction;
 		}
 	}
 
@@ -382,14 +380,12 @@ namespace UnityEngine
 		public float r;
 		public float g;
 		public float b;
-		public float a;
 
 		public Color(float r, float g, float b)
 		{
 			this.r = r;
 			this.g = g;
 			this.b = b;
-			a = 1;
 		}
 	}
 
@@ -398,19 +394,18 @@ namespace UnityEngine
 		public byte r;
 		public byte g;
 		public byte b;
-		public byte a;
 
+		// Nothing is drawn here, so the alpha is not kept.
 		public Color32(byte r, byte g, byte b, byte a)
 		{
 			this.r = r;
 			this.g = g;
 			this.b = b;
-			this.a = a;
 		}
 
 		public static implicit operator Color(Color32 c)
 		{
-			return new Color(c.r / 255f, c.g / 255f, c.b / 255f) { a = c.a / 255f };
+			return new Color(c.r / 255f, c.g / 255f, c.b / 255f);
 		}
 	}
 
@@ -633,14 +628,14 @@ namespace UnityEngine
 			time += Time.deltaTime;
 			var scripts = Objects.SelectMany(g => g.GetComponents<MonoBehaviour>()).ToArray();
 			foreach (var b in scripts.Where(b => !b.started))
-				if (Running(b))
+				if (b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
 					Call(b, "Start");
 				}
 			foreach (var name in new[] { "Update", "FixedUpdate" })
 				foreach (var b in scripts.Where(b => b.started))
-					if (Running(b))
+					if (b.gameObject.activeInHierarchy)
 						Call(b, name);
 			foreach (var r in routines.ToArray())
 				if (!r.owner)
@@ -696,11 +691,6 @@ namespace UnityEngine
 		{
 			Input.key = key;
 			Frame();
-		}
-
-		static bool Running(MonoBehaviour b)
-		{
-			return b && Player.scene.Contains(b.gameObject) && b.gameObject.activeInHierarchy;
 		}
 
 		internal static MethodInfo Method(Type type, string name)

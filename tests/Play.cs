@@ -11,12 +11,19 @@ using Xunit;
 public abstract class Play
 {
 	readonly StringWriter output = new StringWriter();
+	readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
 
 	protected Play()
 	{
 		Console.SetOut(output);
-		Player.Reset(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
+		Player.Reset(prefs);
 		Scenes.Register();
+	}
+
+	// A new start of the game, which reads the saved prefs back.
+	protected void Restart()
+	{
+		Player.Reset(prefs);
 	}
 
 	protected string[] Printed
