@@ -10,6 +10,11 @@ public class LevelTests : Play
 		return b.GetComponent<MoveBalloonUp3d_3>().size;
 	}
 
+	static string Named(GameObject b)
+	{
+		return b.name + " plays \"pop the " + b.name.Split(' ')[0] + " balloon\"";
+	}
+
 	[Fact]
 	public void ColoursCountEveryBalloonOfTheNamedColour()
 	{
@@ -29,10 +34,10 @@ public class LevelTests : Play
 		StartLevel<InitGame2_3>("G2L3", 1);
 		Player.Frame();
 		var s = Balloons();
-		Assert.Contains("red balloon(Clone) plays \"pop the red balloon\"".Replace("red", s[0].name.Split(' ')[0]), Printed);
+		Assert.Contains(Named(s[0]), Printed);
 		Popped(s[1]);
 		Tap(s[0]);
-		Until(() => Printed.Contains(s[3].name + " plays \"pop the " + s[3].name.Split(' ')[0] + " balloon\""));
+		Until(() => Printed.Contains(Named(s[3])));
 		Tap(s[3]);
 		Until(() => GlobalScript.GameStop);
 		ResultsShow("G2L3", 1);
@@ -104,10 +109,10 @@ public class LevelTests : Play
 	public void QuickWavesEndOnceNoBalloonOfTheNamedSizeIsLeft()
 	{
 		StartLevel<InitGame3_4>("G3L4", 1);
-		var target = -1;
-		ResultsShow("G3L4", WaveStars(PopRightOnes((first, b) => b.GetComponent<MoveBalloonUp3d_4>().size == (target = first.GetComponent<MoveBalloonUp3d_4>().size))));
+		var named = Balloons()[0].GetComponent<MoveBalloonUp3d_4>().size;
+		ResultsShow("G3L4", WaveStars(PopRightOnes((first, b) => b.GetComponent<MoveBalloonUp3d_4>().size == named)));
 		// Once none of the named size was left, the rest sped away: faster than any balloon starts.
-		var rest = Balloons().Select(b => b.GetComponent<MoveBalloonUp3d_4>()).Where(b => b.size != target).ToArray();
+		var rest = Balloons().Select(b => b.GetComponent<MoveBalloonUp3d_4>()).Where(b => b.size != named).ToArray();
 		Assert.NotEmpty(rest);
 		Assert.All(rest, b => Assert.True(b.speed > 0.03f));
 	}
