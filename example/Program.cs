@@ -12,7 +12,7 @@ public static class Program
 		Player.Load(args.Length > 0 ? args[0] : "Start");
 		Player.Frame();
 		string line;
-		while ((line = Console.ReadLine()) != null)
+		while (!Player.quit && (line = Console.ReadLine()) != null)
 		{
 			var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0)

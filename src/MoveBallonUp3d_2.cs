@@ -100,11 +100,7 @@ public class MoveBallonUp3d_2 : MonoBehaviour
 
 	void Update()
 	{
-		if (GlobalScript.GameStop)
-		{
-			GetComponent<Rigidbody>().velocity = Vector3.zero;
-			return;
-		}
+		if (GlobalScript.GameStop) return;
 		Vector3 pos = Balloon.transform.position;
 		if (rnd > 0)
 		{

@@ -100,7 +100,7 @@ return res;
 
 // Update is called once per frame
 void Update () {
-if(GlobalScript.GameStop) { GetComponent<Rigidbody>().velocity=Vector3.zero; return; }
+if(GlobalScript.GameStop) { return; }
    
 Vector3 pos;
 pos=Balloon.transform.position;

@@ -122,10 +122,8 @@ public class MoveBalloonUp3d_4 : MonoBehaviour
 	
 	void Update () 
 	{
-		if(GlobalScript.GameStop){
-			GetComponent<Rigidbody>().velocity = Vector3.zero;
+		if(GlobalScript.GameStop)
 			return;
-		}
 		
 		// The position is sampled once per frame, before any of the moves below.
 		Vector3 pos = Balloon.transform.position;

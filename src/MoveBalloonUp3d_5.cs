@@ -113,10 +113,8 @@ public class MoveBalloonUp3d_5 : MonoBehaviour
 	
 	void Update () 
 	{
-		if(GlobalScript.GameStop){
-			GetComponent<Rigidbody>().velocity = Vector3.zero;
+		if(GlobalScript.GameStop)
 			return;
-		}
 		
 		Vector3 pos = Balloon.transform.position;
 		

@@ -486,7 +486,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		internal static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "balloon-game", "prefs");
+		internal static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "balloon-game", "prefs");
 		internal static Dictionary<string, int> values;
 
 		static Dictionary<string, int> Values
@@ -537,6 +537,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Console.WriteLine("quit");
+			Player.quit = true;
 		}
 	}
 
@@ -577,6 +578,9 @@ namespace UnityEngine
 		internal static string nextLevel;
 		static int frame;
 
+		// Set by Application.Quit: the player has ended and runs no more frames.
+		public static bool quit;
+
 		// The live objects that are active.
 		public static IEnumerable<GameObject> Objects
 		{
@@ -597,6 +601,7 @@ namespace UnityEngine
 			time = 0;
 			frame = 0;
 			nextLevel = null;
+			quit = false;
 			Time.timeScale = 1;
 			Application.targetFrameRate = 60;
 			Application.loadedLevelName = "";
@@ -623,6 +628,8 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			if (quit)
+				return;
 			frame++;
 			Time.deltaTime = Time.timeScale / Application.targetFrameRate;
 			time += Time.deltaTime;
@@ -664,6 +671,9 @@ namespace UnityEngine
 				var level = nextLevel;
 				nextLevel = null;
 				Load(level);
+				// The engine starts a new scene's scripts before any of it is seen.
+				if (Application.loadedLevelName == level)
+					Frame();
 			}
 		}
 

@@ -28,6 +28,7 @@ public class BackKeyTests : Play
 		Assert.DoesNotContain("quit", Printed);
 		Player.Key(KeyCode.Escape);
 		Assert.Contains("quit", Printed);
+		Assert.True(Player.quit);
 		Assert.Equal(3, Printed.Count(l => l.StartsWith("interstitial ad shown")));
 	}
 }

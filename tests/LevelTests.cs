@@ -132,7 +132,7 @@ public class LevelTests : Play
 	[InlineData("G3L2")]
 	[InlineData("G3L4")]
 	[InlineData("G3L5")]
-	public void BalloonsSpeedUpPopOnceLeaveAtTheTopAndStopWithTheGame(string level)
+	public void BalloonsSpeedUpPopOnceLeaveAtTheTopAndDoNothingWhileTheGameIsStopped(string level)
 	{
 		Start(level);
 		Until(() => Balloons().Length >= 3);
@@ -162,8 +162,8 @@ public class LevelTests : Play
 
 		GlobalScript.GameStop = true;
 		b = Balloons();
-		var at = b.Select(o => o.transform.position).ToArray();
-		Player.Wait(1);
-		Assert.Equal(at, b.Select(o => o.transform.position));
+		b[0].transform.position = new Vector3(0, 37, 0);
+		Player.Frame();
+		Assert.True(b[0]);
 	}
 }

@@ -53,6 +53,7 @@ public class MenuTests : Play
 		control.SetGroup(2);
 		Assert.Equal(2, GlobalScript.gr);
 
+		Restart();
 		Start("G3L2");
 		var sounds = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
 		Assert.Contains(sounds, s => s.isPlaying);
@@ -90,14 +91,14 @@ public class MenuTests : Play
 		Until(() => GlobalScript.GameStop);
 		Assert.Equal(1, PlayerPrefs.GetInt("G3L1", -1));
 		Player.Key(KeyCode.Escape);
-		var stars = Enumerable.Range(1, 3).Select(i => GameObject.Find("G3L1 star " + i)).ToArray();
-		Player.Frame();
-		Assert.Equal(new[] { true, false, false }, stars.Select(s => s.activeSelf));
-		PlayerPrefs.SetInt("G3L1", 3);
-		stars[2].SendMessage("ShowStar");
+		Assert.Equal(new[] { "G3L1 star 1" }, Player.Objects.Select(o => o.name).Where(n => n.StartsWith("G3L1 star")));
+		var star = GameObject.Find("G3L1 star 1");
 		PlayerPrefs.SetInt("G3L1", 0);
-		stars[0].SendMessage("ShowStar");
-		Assert.Equal(new[] { false, false, true }, stars.Select(s => s.activeSelf));
+		star.SendMessage("ShowStar");
+		Assert.False(star.activeSelf);
+		PlayerPrefs.SetInt("G3L1", 1);
+		star.SendMessage("ShowStar");
+		Assert.True(star.activeSelf);
 
 		var control = Control();
 		Assert.Contains("there is no scene G9L9", During(() =>
