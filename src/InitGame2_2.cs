@@ -62,7 +62,7 @@ public class InitGame2_2 : MonoBehaviour {
 				}
 				yield return new WaitForSeconds (2f);
 			}
-			// The next round waits only until slots 0–5 are gone. Destroyed Unity objects test
+			// The next round waits until all its balloons are gone. Destroyed Unity objects test
 			// false here.
 			while (FindBalloons()>0){
 
@@ -101,7 +101,7 @@ public class InitGame2_2 : MonoBehaviour {
 	}
 	public int FindBalloons()
 	{int rr = 0;
-		for(int ii=0;ii<6;ii++)
+		for(int ii=0;ii<S1.Length;ii++)
 		{
 			if (S1 [ii]) {
 				rr = 1;

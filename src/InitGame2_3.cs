@@ -69,13 +69,12 @@ public class InitGame2_3 : MonoBehaviour {
 
 		int star = 0;
 
-		// 3 stars need every round's S1 hit with no misses. S4 hits also add to BallOk, and any
-		// total above cBallCount fails this equality.
-		if (BallFalse == 0 & BallOk == cBallCount) {
+		// 3 stars need every round's S1 and S4 hit with no misses: BallOk counts two hits a round.
+		if (BallFalse == 0 & BallOk == cBallCount*2) {
 			star = 3;
-		} else if (BallFalse < 3 & BallOk == cBallCount) {
+		} else if (BallFalse < 3 & BallOk == cBallCount*2) {
 			star = 2;
-		} else if (BallFalse <5 & BallOk > cBallCount-3) {
+		} else if (BallFalse <5 & BallOk > cBallCount*2-3) {
 			star = 1;
 		} else {
 			star = 0;
@@ -186,7 +185,6 @@ public class InitGame2_3 : MonoBehaviour {
 		}
 		if (S4 && hit.collider.gameObject.name == S4.name) {
 
-			hit.collider.gameObject.SendMessage("PlayError");
 			hit.collider.gameObject.SendMessage("boom");
 			if (PlayerPrefs.GetInt ("Vibro", 1) == 1) {
 				Handheld.Vibrate ();
@@ -206,6 +204,7 @@ public class InitGame2_3 : MonoBehaviour {
 					S4.SendMessage ("SetSpeedMax");
 				}
 			} else { BallFalse += 1;
+				hit.collider.gameObject.SendMessage("PlayError");
 			}
 		}
 	}

@@ -143,7 +143,7 @@ public class InitGame3 : MonoBehaviour {
 	private void SharikTouch()
 	{
 		if (!molod) {
-			if (S1 && hit.collider.gameObject.name == S1.name) {
+			if (S1 && hit.collider.gameObject == S1) {
 				molod = true;
 				BallOk += 1;
 				hit.collider.gameObject.SendMessage ("boom");
@@ -160,13 +160,11 @@ public class InitGame3 : MonoBehaviour {
 				if (S3) {
 					S3.SendMessage ("SetSpeedMax");
 				}
-				// Returning here stops the same tap from also matching S2 or S3, which can carry
-				// S1's prefab name.
 				return;
 			}
 
 		}
-		if (S2&&hit.collider.gameObject.name == S2.name) {
+		if (S2&&hit.collider.gameObject == S2) {
 			BallFalse += 1;
 			hit.collider.gameObject.SendMessage("PlayError");
 			hit.collider.gameObject.SendMessage("boom");
@@ -174,7 +172,7 @@ public class InitGame3 : MonoBehaviour {
 				Handheld.Vibrate ();
 			}
 		}
-		if (S3 && hit.collider.gameObject.name == S3.name) {
+		if (S3 && hit.collider.gameObject == S3) {
 			BallFalse += 1;
 			hit.collider.gameObject.SendMessage("PlayError");
 			hit.collider.gameObject.SendMessage("boom");

@@ -86,10 +86,10 @@ while(S1 | S2 | S3) { yield return new WaitForSeconds(.5f); }
 
 // ТУТ УДАЧА
 int star=0;
-// The top two ratings need every round correct. With 30 rounds, BallOk must equal 30.
-if(BallFalse==0 & BallOk==cBallCount) {star=3; }
-else if(BallFalse<3 & BallOk==cBallCount) {star=2; }
-else if(BallFalse<5 & BallOk>cBallCount-3) {
+// The top two ratings need both pops of every round. With 30 rounds, BallOk must equal 60.
+if(BallFalse==0 & BallOk==cBallCount*2) {star=3; }
+else if(BallFalse<3 & BallOk==cBallCount*2) {star=2; }
+else if(BallFalse<5 & BallOk>cBallCount*2-3) {
 star=1;
 
 }
@@ -177,10 +177,9 @@ if(PlayerPrefs.GetInt("Vibro",1)==1) { Handheld.Vibrate(); }
 
 }
 
-// The third balloon scores only after the first has been popped, and tapping it earlier is a miss.
-// Either way it pops.
+// The third balloon scores only after the first has been popped, and tapping it earlier is a miss
+// with the error voice. Either way it pops.
 if(S3 && hit.collider.gameObject.GetComponent<MoveBalloonUp3d_3>().size==S3size) {
-hit.collider.gameObject.SendMessage("PlayError");
 hit.collider.gameObject.SendMessage("boom");
 if(PlayerPrefs.GetInt("Vibro",1)==1) { Handheld.Vibrate(); }
 if(molod) {
@@ -188,7 +187,7 @@ BallOk++;
 AS.clip=molodez[Random.Range(0,molodez.Length)];
 AS.Play();
 if(S2) { S2.SendMessage("SetSpeedMax"); } if(S3) { S3.SendMessage("SetSpeedMax"); }
-} else { BallFalse++; }
+} else { BallFalse++; hit.collider.gameObject.SendMessage("PlayError"); }
 }
 
 }

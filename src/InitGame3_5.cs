@@ -92,7 +92,7 @@ GameObject.Find("Control").SendMessage("ShowBetweenPanel");
 
 public int FindBalloons() {
 int res=0;
-for(int i=0; i<6; i++) {
+for(int i=0; i<S1.Length; i++) {
 if(S1[i]) { res=1; break; }
 }
 return res;

@@ -25,6 +25,7 @@ public class LevelTests : Play
 		Assert.Empty(During(() => Player.Tap(-30, 30)));
 		var tally = PopRightOnes((first, b) => b.name == first.name);
 		Assert.True(tally[0] >= 4);
+		Assert.Empty(Balloons());
 		ResultsShow("G2L2", 2);
 	}
 
@@ -38,9 +39,9 @@ public class LevelTests : Play
 		Popped(s[1]);
 		Tap(s[0]);
 		Until(() => Printed.Contains(Named(s[3])));
-		Tap(s[3]);
+		Assert.DoesNotContain(During(() => Tap(s[3])), l => l.StartsWith("Main Camera plays"));
 		Until(() => GlobalScript.GameStop);
-		ResultsShow("G2L3", 1);
+		ResultsShow("G2L3", 2);
 	}
 
 	[Fact]
@@ -52,7 +53,7 @@ public class LevelTests : Play
 		Assert.Contains(During(() => Popped(s[3])), l => l.StartsWith("Main Camera plays \"that was"));
 		Tap(s[0]);
 		Until(() => GlobalScript.GameStop);
-		ResultsShow("G2L3", 2);
+		ResultsShow("G2L3", 1);
 	}
 
 	[Fact]
@@ -61,17 +62,16 @@ public class LevelTests : Play
 		var level = StartLevel<InitGame3>("G3L1", 2);
 		PlayerPrefs.SetInt("G3L1", 3);
 		Assert.Equal(0.5f, level.img.fillAmount);
-		int misses = 0;
+		// The second round's three balloons come from one prefab: only the named one counts.
+		level.ballon = level.ballon.Take(1).ToArray();
 		for (int round = 0; round < 2; round++)
 		{
 			Until(() => Balloons().Length == 3);
 			var s = Balloons();
 			Assert.Contains("pop the " + new[] { "small", "middle", "big" }[Size(s[0])] + " balloon", Printed.Last(l => l.Contains(" plays ")));
-			// The driver tells the named one by its prefab's name, so a wrong one has another name.
-			var wrong = s.Skip(1).FirstOrDefault(b => b.name != s[0].name && misses == 0);
-			if (wrong)
-				misses += Popped(wrong);
-			var other = s.Skip(1).First(b => b != wrong).GetComponent<MoveBalloonUp3d_3>();
+			if (round == 1)
+				Assert.Single(During(() => Popped(s[1])), l => l.StartsWith("Main Camera plays \"that was"));
+			var other = s[2].GetComponent<MoveBalloonUp3d_3>();
 			var speed = other.speed;
 			Player.Touch(s[0].transform.position.x, s[0].transform.position.y);
 			Assert.Equal(speed * 9, other.speed);
@@ -81,7 +81,7 @@ public class LevelTests : Play
 		Assert.Equal(0f, level.img.fillAmount);
 		// The best result is only ever raised; "p" keeps the latest.
 		Assert.Equal(3, PlayerPrefs.GetInt("G3L1", -1));
-		Assert.Equal(misses == 0 ? 3 : 2, PlayerPrefs.GetInt("G3L1p", -1));
+		Assert.Equal(2, PlayerPrefs.GetInt("G3L1p", -1));
 	}
 
 	[Fact]
@@ -89,6 +89,7 @@ public class LevelTests : Play
 	{
 		StartLevel<InitGame3_2>("G3L2", 1);
 		ResultsShow("G3L2", WaveStars(PopRightOnes((first, b) => Size(b) == Size(first))));
+		Assert.Empty(Balloons());
 	}
 
 	[Fact]
@@ -100,9 +101,9 @@ public class LevelTests : Play
 		Popped(s[0]);
 		Popped(s[1]);
 		Until(() => s[2].GetComponent<AudioSource>().isPlaying);
-		Tap(s[2]);
+		Assert.DoesNotContain(During(() => Tap(s[2])), l => l.StartsWith("Main Camera plays"));
 		Until(() => GlobalScript.GameStop);
-		ResultsShow("G3L3", 1);
+		ResultsShow("G3L3", 2);
 	}
 
 	[Fact]
@@ -124,6 +125,7 @@ public class LevelTests : Play
 		PlayerPrefs.SetInt("Vibro", 0);
 		var tally = PopRightOnes((first, b) => b.name == first.name);
 		Assert.True(tally[0] >= 5);
+		Assert.Empty(Balloons());
 		ResultsShow("G3L5", 2);
 	}
 
