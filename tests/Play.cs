@@ -66,11 +66,10 @@ public abstract class Play
 	}
 
 	// Taps the balloon and waits until, popped, it has left the screen.
-	protected static int Popped(GameObject b)
+	protected static void Popped(GameObject b)
 	{
 		Tap(b);
 		Until(() => b.transform.position.y < -100);
-		return 1;
 	}
 
 	protected static void Until(Func<bool> done)
