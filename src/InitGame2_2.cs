@@ -30,7 +30,7 @@ public class InitGame2_2 : MonoBehaviour {
 		StartCoroutine(BallInit());
 		for(int i=0;i<12;i++)
 		{
-			GameObject o	= (GameObject)Instantiate (oblaka[Random.Range(0,oblaka.Length)]);
+			GameObject o	= Instantiate (oblaka[Random.Range(0,oblaka.Length)]);
 			o.name="obloko";
 		}
 		StartCoroutine(Zoblako());
@@ -49,8 +49,8 @@ public class InitGame2_2 : MonoBehaviour {
 				// at least three more balloons matching the target.
 				if (ii == 4 || ii == 8 || ii == 12)
 				{
-					S1 [ii] = (GameObject)Instantiate (ballon [S1rnd]);
-				} else {  S1 [ii] = (GameObject)Instantiate (ballon [rnd]);
+					S1 [ii] = Instantiate (ballon [S1rnd]);
+				} else {  S1 [ii] = Instantiate (ballon [rnd]);
 				}
 
 				// Slot 0 announces the target and stores its name. Clones of one prefab get the

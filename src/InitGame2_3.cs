@@ -29,7 +29,7 @@ public class InitGame2_3 : MonoBehaviour {
 		StartCoroutine(BallInit());
 		for(int i=0;i<12;i++)
 		{
-			GameObject o	= (GameObject)Instantiate (oblaka[Random.Range(0,oblaka.Length)]);
+			GameObject o	= Instantiate (oblaka[Random.Range(0,oblaka.Length)]);
 			o.name="obloko";
 		}
 		StartCoroutine(Zoblako());
@@ -41,25 +41,25 @@ public class InitGame2_3 : MonoBehaviour {
 			molod = false;
 			img.fillAmount = (cBallCount-k-1)/(cBallCount);
 			var rnd = Random.Range (0, ballon.Length);
-			S1 = (GameObject)Instantiate (ballon [rnd]);
+			S1 = Instantiate (ballon [rnd]);
 			var rnd2 = Random.Range (0, ballon.Length);
 			// The distinctness loops need ballon.Length of at least 4, or they never finish.
 			while (rnd == rnd2) {
 				rnd2 = Random.Range (0, ballon.Length);
 			}
-			S2 = (GameObject)Instantiate (ballon [rnd2]);
+			S2 = Instantiate (ballon [rnd2]);
 
 			var rnd3 = 0;
 			rnd3= Random.Range (0, ballon.Length);
 			while (rnd == rnd3|rnd2==rnd3) {
 				rnd3 = Random.Range (0, ballon.Length);
 			}
-			S3 = (GameObject)Instantiate (ballon [rnd3]);
+			S3 = Instantiate (ballon [rnd3]);
 			var rnd4 = Random.Range (0, ballon.Length);
 			while (rnd == rnd4|rnd2==rnd4|rnd3==rnd4) {
 				rnd4 = Random.Range (0, ballon.Length);
 			}
-			S4 = (GameObject)Instantiate (ballon [rnd4]);
+			S4 = Instantiate (ballon [rnd4]);
 			S1.SendMessage ("PlayStart");
 			// The next round starts only once all four balloons are destroyed.
 			while (S1|| S2|| S3|| S4) {

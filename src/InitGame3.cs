@@ -30,7 +30,7 @@ public class InitGame3 : MonoBehaviour {
 		StartCoroutine(BallInit());
 		for(int i=0;i<12;i++)
 		{
-			GameObject o	= (GameObject)Instantiate (oblaka[Random.Range(0,oblaka.Length)]);
+			GameObject o	= Instantiate (oblaka[Random.Range(0,oblaka.Length)]);
 			o.name="obloko";
 		}
 		StartCoroutine(Zoblako());
@@ -45,7 +45,7 @@ public class InitGame3 : MonoBehaviour {
 			img.fillAmount = (cBallCount-k-1)/(cBallCount);
 			// Prefabs are picked freely, so two balloons in a round may share a name. Only the
 			// sizes are forced distinct.
-			S1 = (GameObject)Instantiate (ballon [Random.Range (0, ballon.Length)]);
+			S1 = Instantiate (ballon [Random.Range (0, ballon.Length)]);
 			var size = Random.Range (0, 3);
 
 			MoveBalloonUp3d_3 S1M=S1.GetComponent<MoveBalloonUp3d_3> ();
@@ -53,7 +53,7 @@ public class InitGame3 : MonoBehaviour {
 			S1M.EtoBil = EtoBil [size];
 			S1M.InitBalloon (size);
 
-			S2 = (GameObject)Instantiate (ballon [Random.Range (0, ballon.Length)]);
+			S2 = Instantiate (ballon [Random.Range (0, ballon.Length)]);
 			var size2 = Random.Range (0, 3);
 			while (size == size2) {
 				size2 = Random.Range (0, 3);
@@ -63,7 +63,7 @@ public class InitGame3 : MonoBehaviour {
 			S2M.EtoBil = EtoBil [size2];
 			S2M.InitBalloon (size2);
 
-			S3 = (GameObject)Instantiate (ballon [Random.Range (0, ballon.Length)]);
+			S3 = Instantiate (ballon [Random.Range (0, ballon.Length)]);
 			var size3 = Random.Range (0, 3);
 			while (size == size3|size2==size3) {
 				size3 = Random.Range (0, 3);

@@ -25,7 +25,7 @@ public class Oblako : MonoBehaviour
         SpriteRenderer a = obloko.GetComponent<SpriteRenderer>();
 
         // Order runs -10 to -2, so faster clouds draw in front.
-        a.sortingOrder = (int)Mathf.RoundToInt(speed) - 11;
+        a.sortingOrder = Mathf.RoundToInt(speed) - 11;
 
     }
     // Start is called before the first frame update

@@ -18,7 +18,7 @@ public class oblako2 : MonoBehaviour
         t.position = InitPos;
         SpriteRenderer a = gameObject.GetComponent<SpriteRenderer>();
 
-        a.sortingOrder = (int)Mathf.RoundToInt(speed) - 11;
+        a.sortingOrder = Mathf.RoundToInt(speed) - 11;
 
     }
     // Start is called before the first frame update
