@@ -83,7 +83,7 @@ public class MoveBallonUp3d_2 : MonoBehaviour
 			pos.y = Random.Range(-16.5f, -8.5f);
 			pos.z = 0;
 			Balloon.transform.position = pos;
-			vel = new Vector3(1f, 1f, 1f);
+			vel = Vector3.one;
 			transform.localScale = vel;
 		}
 	}
@@ -92,10 +92,10 @@ public class MoveBallonUp3d_2 : MonoBehaviour
 	{
 		InitBalloon();
 
-		DetonatorSparks t = gameObject.GetComponent<DetonatorSparks>();
-		t.size = 4f;
-		t.duration = 4f;
-		t.sparksMaterial = SparkMaterial;
+		DetonatorSparks detonatorSparks = gameObject.GetComponent<DetonatorSparks>();
+		detonatorSparks.size = 4f;
+		detonatorSparks.duration = 4f;
+		detonatorSparks.sparksMaterial = SparkMaterial;
 	}
 
 	void Update()
@@ -137,16 +137,16 @@ public class MoveBallonUp3d_2 : MonoBehaviour
 		}
 		else
 		{
-			Vector3 vels = Vector3.zero;
+			Vector3 toCentre = Vector3.zero;
 			if (pos.x > 11)
-			{ vels = Vector3.left; }
+			{ toCentre = Vector3.left; }
 			if (pos.x < -10)
-			{ vels = Vector3.right; }
-			// Below y -20 the balloon rises three times faster. vels nudges it back toward the
+			{ toCentre = Vector3.right; }
+			// Below y -20 the balloon rises three times faster. toCentre nudges it back toward the
 			// centre when it is near an edge.
 			if (pos.y < -20)
-				GetComponent<Rigidbody>().velocity = Vector3.up * speed * 150 + vels;
-			else GetComponent<Rigidbody>().velocity = Vector3.up * speed * 50 + vels;
+				GetComponent<Rigidbody>().velocity = Vector3.up * speed * 150 + toCentre;
+			else GetComponent<Rigidbody>().velocity = Vector3.up * speed * 50 + toCentre;
 		}
 		// Leaving the top destroys the balloon, which lets the level drivers' round loops advance.
 		if (pos.y > 36)
@@ -163,11 +163,11 @@ public class MoveBallonUp3d_2 : MonoBehaviour
 			{
 				if (Application.loadedLevelName == "G1L3"|| Application.loadedLevelName == "G1L4" || Application.loadedLevelName == "G1L5")
 				{
-					Detonator BoomButton = gameObject.GetComponent<Detonator>();
-					DetonatorSparks s = gameObject.GetComponent<DetonatorSparks>();
-					s.size = 2f;
-					s.duration = 2f;
-					BoomButton.Explode();
+					Detonator detonator = gameObject.GetComponent<Detonator>();
+					DetonatorSparks detonatorSparks = gameObject.GetComponent<DetonatorSparks>();
+					detonatorSparks.size = 2f;
+					detonatorSparks.duration = 2f;
+					detonator.Explode();
 				} else
 					GetComponent<AudioSource>().Play();
 				
@@ -213,11 +213,11 @@ public class MoveBallonUp3d_2 : MonoBehaviour
 		boomrnd = Random.Range(0, 3);
 		if (boomrnd == 0)
 		{
-			Detonator BoomButton = gameObject.GetComponent<Detonator>();
-			DetonatorSparks s = gameObject.GetComponent<DetonatorSparks>();
-			s.size = 4f;
-			s.duration = 4f;
-			BoomButton.Explode();
+			Detonator detonator = gameObject.GetComponent<Detonator>();
+			DetonatorSparks detonatorSparks = gameObject.GetComponent<DetonatorSparks>();
+			detonatorSparks.size = 4f;
+			detonatorSparks.duration = 4f;
+			detonator.Explode();
 			Vector3 p = new Vector3();
 			p.x = 100;
 			p.y = -596;

@@ -78,7 +78,7 @@ pos.x=Random.Range(-12.5f,12.4f);
 pos.y=Random.Range(-16.5f,-8.5f);
 pos.z=0;
 Balloon.transform.position=pos;
-vel=new Vector3(1,1,1);
+vel=Vector3.one;
 transform.localScale=vel;
 }
 }
@@ -121,14 +121,14 @@ GetComponent<Rigidbody>().velocity=Vector3.up*speed*10;
 }
 
 } else {
-Vector3 tmp=Vector3.zero;
+Vector3 toCentre=Vector3.zero;
 // Pushes balloons back toward the centre when they drift past the edges.
-if(pos.x>11) { tmp=Vector3.left; } 
-if(pos.x<-10) { tmp=Vector3.right; } 
+if(pos.x>11) { toCentre=Vector3.left; } 
+if(pos.x<-10) { toCentre=Vector3.right; } 
 
 // Below y -20 the balloon rises three times faster so it comes into view quickly.
-if(pos.y<-20) { GetComponent<Rigidbody>().velocity=Vector3.up*speed*150+tmp; }
-else          { GetComponent<Rigidbody>().velocity=Vector3.up*speed*50+tmp; }
+if(pos.y<-20) { GetComponent<Rigidbody>().velocity=Vector3.up*speed*150+toCentre; }
+else          { GetComponent<Rigidbody>().velocity=Vector3.up*speed*50+toCentre; }
 }
 
 

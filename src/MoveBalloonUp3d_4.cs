@@ -88,7 +88,7 @@ public class MoveBalloonUp3d_4 : MonoBehaviour
 			pos.y = Random.Range(-16.5f,-8.5f);
 			pos.z = 0;
 			Balloon.transform.position = pos;
-			vel = new Vector3(1f,1f,1f);
+			vel = Vector3.one;
 			transform.localScale = vel;
 		}
 		
@@ -96,10 +96,10 @@ public class MoveBalloonUp3d_4 : MonoBehaviour
 	
 	void Start () 
 	{
-		DetonatorSparks DS = gameObject.GetComponent< DetonatorSparks >();
-		DS.size = 4.0f;
-		DS.duration = 4.0f;
-		DS.sparksMaterial = SparkMaterial;
+		DetonatorSparks detonatorSparks = gameObject.GetComponent< DetonatorSparks >();
+		detonatorSparks.size = 4.0f;
+		detonatorSparks.duration = 4.0f;
+		detonatorSparks.sparksMaterial = SparkMaterial;
 	}
 	
 	/// <summary>
@@ -156,18 +156,18 @@ public class MoveBalloonUp3d_4 : MonoBehaviour
 		}else{
 			// Pushes the balloon back toward the middle at 1 unit/s whenever it drifts past x 11
 			// or -10.
-			Vector3 v = Vector3.zero;
+			Vector3 toCentre = Vector3.zero;
 			if(pos.x>11)
-				v = Vector3.left;
+				toCentre = Vector3.left;
 			if(pos.x<-10)
-				v = Vector3.right;
+				toCentre = Vector3.right;
 			
 			// Rises faster below y -20 so it clears the bottom quickly. Example: speed 0.02 gives
 			// 3 units/s there and 1 unit/s above.
 			if(pos.y<-20)
-				GetComponent<Rigidbody>().velocity =  Vector3.up * speed * 150 + v;
+				GetComponent<Rigidbody>().velocity =  Vector3.up * speed * 150 + toCentre;
 			else
-				GetComponent<Rigidbody>().velocity =  Vector3.up * speed * 50 + v;
+				GetComponent<Rigidbody>().velocity =  Vector3.up * speed * 50 + toCentre;
 		}
 		
 		// The top edge, mirroring the spawn height of -36.
@@ -180,11 +180,11 @@ public class MoveBalloonUp3d_4 : MonoBehaviour
 			transform.localScale+=transform.localScale*2*Time.deltaTime;
 			
 			if(transform.localScale.x>85){
-				Detonator DD = gameObject.GetComponent< Detonator >();
-				DetonatorSparks DS = gameObject.GetComponent< DetonatorSparks >();
-				DS.size = 2.0f;
-				DS.duration = 2.0f;
-				DD.Explode();
+				Detonator detonator = gameObject.GetComponent< Detonator >();
+				DetonatorSparks detonatorSparks = gameObject.GetComponent< DetonatorSparks >();
+				detonatorSparks.size = 2.0f;
+				detonatorSparks.duration = 2.0f;
+				detonator.Explode();
 				boomrnd = -1;
 				pos.x = 100;
 				pos.y = -596;
@@ -234,11 +234,11 @@ public class MoveBalloonUp3d_4 : MonoBehaviour
 			boomrnd=0;
 		
 		if(boomrnd==0){
-			Detonator DD = gameObject.GetComponent< Detonator >();
-			DetonatorSparks DS = gameObject.GetComponent< DetonatorSparks >();
-			DS.size = 4.0f;
-			DS.duration = 4.0f;
-			DD.Explode();
+			Detonator detonator = gameObject.GetComponent< Detonator >();
+			DetonatorSparks detonatorSparks = gameObject.GetComponent< DetonatorSparks >();
+			detonatorSparks.size = 4.0f;
+			detonatorSparks.duration = 4.0f;
+			detonator.Explode();
 			Vector3 pos = new Vector3();
 			pos.x = 100;
 			pos.y = -596;

@@ -82,7 +82,7 @@ public class MoveBalloonUp3d_5 : MonoBehaviour
 			pos.y = Random.Range(-16.5f,-8.5f);
 			pos.z = 0;
 			Balloon.transform.position = pos;
-			vel = new Vector3(1f,1f,1f);
+			vel = Vector3.one;
 			transform.localScale = vel;
 		}
 		
@@ -90,10 +90,10 @@ public class MoveBalloonUp3d_5 : MonoBehaviour
 	
 	void Start () 
 	{
-		DetonatorSparks DS = gameObject.GetComponent< DetonatorSparks >();
-		DS.size = 4.0f;
-		DS.duration = 4.0f;
-		DS.sparksMaterial = SparkMaterial;
+		DetonatorSparks detonatorSparks = gameObject.GetComponent< DetonatorSparks >();
+		detonatorSparks.size = 4.0f;
+		detonatorSparks.duration = 4.0f;
+		detonatorSparks.sparksMaterial = SparkMaterial;
 	}
 	
 	int GetSizeScale()
@@ -142,17 +142,17 @@ public class MoveBalloonUp3d_5 : MonoBehaviour
 			}
 		
 		}else{
-			Vector3 v = Vector3.zero;
+			Vector3 toCentre = Vector3.zero;
 			if(pos.x>11)
-				v = Vector3.left;
+				toCentre = Vector3.left;
 			if(pos.x<-10)
-				v = Vector3.right;
+				toCentre = Vector3.right;
 			
 			// Example: speed 0.05 rises at 7.5 units/s below y -20 and at 2.5 units/s above.
 			if(pos.y<-20)
-				GetComponent<Rigidbody>().velocity =  Vector3.up * speed * 150 + v;
+				GetComponent<Rigidbody>().velocity =  Vector3.up * speed * 150 + toCentre;
 			else
-				GetComponent<Rigidbody>().velocity =  Vector3.up * speed * 50 + v;
+				GetComponent<Rigidbody>().velocity =  Vector3.up * speed * 50 + toCentre;
 		}
 		
 		if(pos.y>36){
@@ -164,11 +164,11 @@ public class MoveBalloonUp3d_5 : MonoBehaviour
 			transform.localScale+=transform.localScale*2*Time.deltaTime;
 			
 			if(transform.localScale.x>85){
-				Detonator DD = gameObject.GetComponent< Detonator >();
-				DetonatorSparks DS = gameObject.GetComponent< DetonatorSparks >();
-				DS.size = 2.0f;
-				DS.duration = 2.0f;
-				DD.Explode();
+				Detonator detonator = gameObject.GetComponent< Detonator >();
+				DetonatorSparks detonatorSparks = gameObject.GetComponent< DetonatorSparks >();
+				detonatorSparks.size = 2.0f;
+				detonatorSparks.duration = 2.0f;
+				detonator.Explode();
 				boomrnd = -1;
 				pos.x = 100;
 				pos.y = -596;
@@ -216,11 +216,11 @@ public class MoveBalloonUp3d_5 : MonoBehaviour
 			boomrnd=0;
 		
 		if(boomrnd==0){
-			Detonator DD = gameObject.GetComponent< Detonator >();
-			DetonatorSparks DS = gameObject.GetComponent< DetonatorSparks >();
-			DS.size = 4.0f;
-			DS.duration = 4.0f;
-			DD.Explode();
+			Detonator detonator = gameObject.GetComponent< Detonator >();
+			DetonatorSparks detonatorSparks = gameObject.GetComponent< DetonatorSparks >();
+			detonatorSparks.size = 4.0f;
+			detonatorSparks.duration = 4.0f;
+			detonator.Explode();
 			Vector3 pos = new Vector3();
 			pos.x = 100;
 			pos.y = -596;
