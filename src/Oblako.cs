@@ -7,7 +7,7 @@ public class Oblako : MonoBehaviour
     public Transform t;
   
     public float speed = 1;
-    void InitBalloon(float x)
+    void InitCloud(float x)
     {
         Vector3 InitPos = new Vector3();
 
@@ -22,10 +22,10 @@ public class Oblako : MonoBehaviour
         t.localScale = new Vector3(1 + speed / 3, 1 + speed / 3, 1);
 
         t.position = InitPos;
-        SpriteRenderer a = obloko.GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteRenderer = obloko.GetComponent<SpriteRenderer>();
 
         // Order runs -10 to -2, so faster clouds draw in front.
-        a.sortingOrder = Mathf.RoundToInt(speed) - 11;
+        spriteRenderer.sortingOrder = Mathf.RoundToInt(speed) - 11;
 
     }
     // Start is called before the first frame update
@@ -33,7 +33,7 @@ public class Oblako : MonoBehaviour
     {
         t = obloko.transform;
 
-        InitBalloon(Random.Range(-25, 25));
+        InitCloud(Random.Range(-25, 25));
     }
 
     // Update is called once per frame
@@ -46,7 +46,7 @@ public class Oblako : MonoBehaviour
 
         if (p.x < -30)
         {
-            InitBalloon(27);
+            InitCloud(27);
         }
         else
         {

@@ -5,7 +5,7 @@ public class oblako2 : MonoBehaviour
     Transform t;
 
     public float speed = 1;
-    void InitBalloon(float x)
+    void InitCloud(float x)
     {
         Vector3 InitPos = new Vector3();
 
@@ -16,16 +16,16 @@ public class oblako2 : MonoBehaviour
         speed = 3;
 
         t.position = InitPos;
-        SpriteRenderer a = gameObject.GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
 
-        a.sortingOrder = Mathf.RoundToInt(speed) - 11;
+        spriteRenderer.sortingOrder = Mathf.RoundToInt(speed) - 11;
 
     }
     // Start is called before the first frame update
     void Start()
     {
         t = gameObject.transform;
-        InitBalloon(27);
+        InitCloud(27);
     }
 
     // Update is called once per frame
