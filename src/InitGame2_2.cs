@@ -42,7 +42,7 @@ public class InitGame2_2 : MonoBehaviour {
 			// The progress bar counts down. With cBallCount 30, round 0 shows 29/30 and the last
 			// round shows 0.
 			img.fillAmount = (cBallCount-k-1)/(cBallCount);
-			for(int ii=0;ii<15;ii++)
+			for(int ii=0;ii<S1.Length;ii++)
 			{
 				var rnd = Random.Range(0, ballon.Length);
 				// Slots 4, 8 and 12 reuse the prefab index chosen at slot 0, so every round holds
@@ -100,15 +100,15 @@ public class InitGame2_2 : MonoBehaviour {
 		GameObject.Find("Control").SendMessage ("ShowBetweenPanel");
 	}
 	public int FindBalloons()
-	{int rr = 0;
+	{int res = 0;
 		for(int ii=0;ii<S1.Length;ii++)
 		{
 			if (S1 [ii]) {
-				rr = 1;
+				res = 1;
 				break;
 			}
 		}
-		return rr;
+		return res;
 	}
 
 	public void SetColor(string clr)

@@ -49,8 +49,7 @@ public class InitGame2_3 : MonoBehaviour {
 			}
 			S2 = Instantiate (ballon [rnd2]);
 
-			var rnd3 = 0;
-			rnd3= Random.Range (0, ballon.Length);
+			var rnd3 = Random.Range (0, ballon.Length);
 			while (rnd == rnd3|rnd2==rnd3) {
 				rnd3 = Random.Range (0, ballon.Length);
 			}
@@ -144,7 +143,7 @@ public class InitGame2_3 : MonoBehaviour {
 			if (S4) {
 				S4.SendMessage ("SetSpeedMax");
 			}
-		};
+		}
 	}
 
 	private void SharikTouch()

@@ -113,7 +113,7 @@ GameObject.Find("Control").SendMessage("ShowBetweenPanel");
 public IEnumerator Zoblako() {
 for(int i=0; i<oblaka2.Length; i++) {
 yield return new WaitForSeconds(25f);
-var O=Instantiate(oblaka2[i]); O.name="obloko2";
+var o=Instantiate(oblaka2[i]); o.name="obloko2";
 }
 StartCoroutine(Zoblako());
 }

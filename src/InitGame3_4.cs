@@ -107,7 +107,7 @@ return res;
 	
 for(int i=0; i<oblaka2.Length; i++) {
 yield return new WaitForSeconds(25f);
-var O=Instantiate(oblaka2[i]); O.name="obloko2";
+var o=Instantiate(oblaka2[i]); o.name="obloko2";
 }
 StartCoroutine(Zoblako());
 }

@@ -39,7 +39,7 @@ public IEnumerator BallInit() {
 for(int str=0; str<cBallCount; str++ ) {
 img.fillAmount=(cBallCount-str-1)/cBallCount;
 
-for(int i=0; i<17; i++) {
+for(int i=0; i<S1.Length; i++) {
 
 int rnd;
 int size;
@@ -101,7 +101,7 @@ return res;
 public IEnumerator Zoblako() {
 for(int i=0; i<oblaka2.Length; i++) {
 yield return new WaitForSeconds(25f);
-var O=Instantiate(oblaka2[i]); O.name="obloko2";
+var o=Instantiate(oblaka2[i]); o.name="obloko2";
 }
 StartCoroutine(Zoblako());
 }
